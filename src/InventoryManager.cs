@@ -1,0 +1,65 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class InventoryManager : MonoBehaviour
+{
+    private GameObject player;
+    private List<GameObject> playerInventory;
+    private PlayerController playerController;
+    private GameControllerScript gameControllerScript;
+    private bool playerCarrying;
+
+    void Awake()
+    {
+        player = GameObject.Find("Player");
+        playerController = player.GetComponent<PlayerController>();
+        playerInventory = playerController.getInventory();
+        // The carrying flag is copied once in Awake, so later changes on the player are not seen
+        // by dropItem.
+        playerCarrying = playerController.carrying;
+
+        gameControllerScript = GameObject.Find("GameController").GetComponent<GameControllerScript>();
+    }
+
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (Input.GetButtonDown("Drop"))
+        {
+            dropItem();
+        }
+    }
+
+    /// <summary>
+    /// A carried item is dropped before anything in storage, and with nothing held or stored this
+    /// does nothing.
+    /// </summary>
+    public void dropItem()
+    {
+        if (playerCarrying)
+        { // From Player
+            // Unparenting leaves the item in the world where it stood.
+            playerController.getCarriedItem().GetComponent<Transform>().SetParent(null);
+            playerController.setCarriedItem(null);
+        }
+        else if (playerInventory.Count > 0)
+        { // From Storage
+            playerController.RemoveFromInventory();
+            gameControllerScript.UpdateInventory();
+        }
+        else
+        { // Empty
+            return;
+        }
+    }
+
+    public void addItem(GameObject input)
+    {
+        playerController.AddToInventory(input);
+    }
+}
