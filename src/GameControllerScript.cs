@@ -64,7 +64,7 @@ public class GameControllerScript : MonoBehaviour
             TakenTreasureList = new List<int>();
 		} else
         {
-			Destroy(this.gameObject);
+			DestroyImmediate(this.gameObject);
 		}
 	}
 

@@ -139,7 +139,7 @@ public class PlayerController : MonoBehaviour
         // Adding zero gold runs the clamp in changeGold, so a negative serialized value starts at
         // 0.
         changeGold(0);
-        
+        StartCoroutine(countdown);
     }
 
 	void Update ()
@@ -451,7 +451,7 @@ public class PlayerController : MonoBehaviour
 
 	IEnumerator CountDown () {
 		// The loop runs while currTime is 0 or more, so the last step takes it to -1. This
-		// enumerator is created in InitializeValues but is not started here.
+		// enumerator is created in InitializeValues and started in Start.
 		while (currTime >= 0) {
 			yield return new WaitForSeconds (1.0f);
 			currTime--;
