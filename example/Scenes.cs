@@ -11,7 +11,7 @@ using UnityEngine.UI;
 public static class Scenes
 {
     public static readonly List<Text> texts = new List<Text>();
-    private static GameObject heart, icon, bullet, rock, meat, corpse;
+    public static GameObject heart, icon, bullet, rock, meat, corpse;
 
     private static readonly string[] sounds = {
         "AmosGrunt", "BossMusic", "Buzzing", "Dodge", "DoorRockRumble", "EerieMusic", "EnemyStabbed",

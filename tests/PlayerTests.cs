@@ -130,11 +130,10 @@ public class PlayerTests
         Assert.Equal(new Vector3(0, 0, 0), meat.transform.position);
     }
 
-    /// <summary>Meat from the chicken's corpse prefab, as a harvested corpse leaves it, given a step to touch.</summary>
+    /// <summary>Meat as a harvested corpse leaves it, given a step to touch what it lies on.</summary>
     public static GameObject Meat(float x, float y, string quality = "bad")
     {
-        GameObject prefab = Play.Get<ChickenScript>("Chicken").corpsePrefab.GetComponent<CorpseScript>().meatPrefab;
-        GameObject meat = Object.Instantiate(prefab, new Vector3(x, y, 0), new Quaternion());
+        GameObject meat = Object.Instantiate(Scenes.meat, new Vector3(x, y, 0), new Quaternion());
         meat.GetComponent<MeatScript>().setQuality(quality);
         Play.Frames(1);
         return meat;
