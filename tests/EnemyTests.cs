@@ -176,10 +176,10 @@ public class EnemyTests
         Play.Load("Town");
         Transform bubble = GameObject.Find("Chicken").transform.GetChild(0);
         Play.Beside("Chicken");
-        Play.Hit(1, 5);
+        Play.Hit(1, 15);
         Assert.Equal(1, Play.Get<ChickenScript>("Chicken").getHealth());
         Assert.Equal(1, bubble.localScale.x, 3);
-        Play.Frames(40);
+        Play.Frames(30);
         Play.Hit(1, 5);
         Assert.Null(GameObject.Find("Chicken"));
         Assert.Equal("great", GameObject.Find("Corpse(Clone)").GetComponent<CorpseScript>().getQuality());
