@@ -73,14 +73,7 @@ public class EnemyTests
         Play.Load("Swamp");
         Play.Beside("EASYBLOATFLY");
         Play.Hit(100, 3);
-        SceneManager.LoadScene("Swamp");
-        Play.Frames(2);
-        Assert.Null(GameObject.Find("EASYBLOATFLY"));
-        Play.Player.setCurrTime(0);
-        Play.Frames(2);
-        SceneManager.LoadScene("Swamp");
-        Play.Frames(2);
-        Assert.NotNull(GameObject.Find("EASYBLOATFLY"));
+        Play.GoneForTheDay("EASYBLOATFLY");
     }
 
     static GameObject Shoot(GameObject prefab, float x, float y, Vector3 velocity)

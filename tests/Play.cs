@@ -58,6 +58,21 @@ static class Play
         Place(at.x + 2, at.y - 1);
     }
 
+    /// <summary>The named object, just removed, stays gone when its scene loads again and is back on the next day.</summary>
+    public static void GoneForTheDay(string name)
+    {
+        string scene = Scene;
+        Assert.Null(GameObject.Find(name));
+        SceneManager.LoadScene(scene);
+        Frames(2);
+        Assert.Null(GameObject.Find(name));
+        Player.setCurrTime(0);
+        Frames(2);
+        SceneManager.LoadScene(scene);
+        Frames(2);
+        Assert.NotNull(GameObject.Find(name));
+    }
+
     /// <summary>One swing that deals the given damage: Attack sets the weapon's own, so it is set after.</summary>
     public static void Hit(int damage, int frames = 60)
     {

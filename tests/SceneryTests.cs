@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class SceneryTests
@@ -11,15 +10,7 @@ public class SceneryTests
         Play.Player.setWeapon("AXE");
         Play.Beside("Stump");
         Play.Hit(4, 2);
-        Assert.Null(GameObject.Find("Stump"));
-        SceneManager.LoadScene("Swamp");
-        Play.Frames(2);
-        Assert.Null(GameObject.Find("Stump"));
-        Play.Player.setCurrTime(0);
-        Play.Frames(2);
-        SceneManager.LoadScene("Swamp");
-        Play.Frames(2);
-        Assert.NotNull(GameObject.Find("Stump"));
+        Play.GoneForTheDay("Stump");
     }
 
     [Fact]
