@@ -16,6 +16,7 @@ public class MovieScript : MonoBehaviour
         if (GameObject.Find("Player") != (null))
         {
             Destroy(GameObject.Find("Player"));
+            DestroyImmediate(GameObject.Find("GameController"));
             PlayerPrefs.DeleteAll();
         }
     }

@@ -42,7 +42,9 @@ public class StartTests
         UnityEngine.SceneManagement.SceneManager.LoadScene("GameOverMovie");
         Play.Frames(1);
         Assert.Null(GameObject.Find("Player"));
+        Assert.Null(GameObject.Find("GameController"));
         Assert.Equal(0, PlayerPrefs.GetInt("Swamp/1"));
+        Assert.Equal("", Play.Errors.ToString());
     }
 
     [Fact]
