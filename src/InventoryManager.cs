@@ -14,8 +14,6 @@ public class InventoryManager : MonoBehaviour
         player = GameObject.Find("Player");
         playerController = player.GetComponent<PlayerController>();
         playerInventory = playerController.getInventory();
-        // The carrying flag is copied once in Awake, so later changes on the player are not seen
-        // by dropItem.
         playerCarrying = playerController.carrying;
 
         gameControllerScript = GameObject.Find("GameController").GetComponent<GameControllerScript>();
@@ -41,11 +39,12 @@ public class InventoryManager : MonoBehaviour
     /// </summary>
     public void dropItem()
     {
-        if (playerCarrying)
+        if (playerController.carrying)
         { // From Player
             // Unparenting leaves the item in the world where it stood.
             playerController.getCarriedItem().GetComponent<Transform>().SetParent(null);
             playerController.setCarriedItem(null);
+            playerController.carrying = false;
         }
         else if (playerInventory.Count > 0)
         { // From Storage

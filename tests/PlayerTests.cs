@@ -124,10 +124,18 @@ public class PlayerTests
         manager.addItem(meat);
         Play.Frames(1);
         Assert.Equal(1, Play.Count("InventoryIcon"));
+        Meat(0, 0);
+        Play.Frames(1, "Harvest");
+        Assert.True(Play.Player.carrying);
+        manager.dropItem();
+        Assert.False(Play.Player.carrying);
+        Play.Frames(1);
+        Assert.Equal(1, Play.Count("InventoryIcon"));
         manager.dropItem();
         Play.Frames(1);
         Assert.Equal(0, Play.Count("InventoryIcon"));
         Assert.Equal(new Vector3(0, 0, 0), meat.transform.position);
+        Assert.Equal("", Play.Errors.ToString());
     }
 
     /// <summary>Meat as a harvested corpse leaves it, given a step to touch what it lies on.</summary>
