@@ -7,14 +7,12 @@ public class InventoryManager : MonoBehaviour
     private List<GameObject> playerInventory;
     private PlayerController playerController;
     private GameControllerScript gameControllerScript;
-    private bool playerCarrying;
 
     void Awake()
     {
         player = GameObject.Find("Player");
         playerController = player.GetComponent<PlayerController>();
         playerInventory = playerController.getInventory();
-        playerCarrying = playerController.carrying;
 
         gameControllerScript = GameObject.Find("GameController").GetComponent<GameControllerScript>();
     }
