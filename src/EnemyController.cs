@@ -71,9 +71,9 @@ public class EnemyController : MonoBehaviour
 	// Use this for initialization
 	void Awake()
 	{
-        // The key combines scene name and id, so ids only need to be unique within one scene; two
-        // enemies sharing an id in a scene share one killed flag.
-        playerPrefsString = SceneManager.GetActiveScene().name + "/" + id;
+        // The key combines scene name and id under its own prefix, so ids only need to be unique
+        // among the enemies of one scene; two enemies sharing an id in a scene share one killed flag.
+        playerPrefsString = SceneManager.GetActiveScene().name + "/Enemy/" + id;
         // Destroy if taken
         if (PlayerPrefs.GetInt(playerPrefsString) != 0)
 		{

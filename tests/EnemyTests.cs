@@ -71,8 +71,15 @@ public class EnemyTests
     public void KilledEnemyStaysDeadInItsSceneForTheDayAndIsBackOnTheNext()
     {
         Play.Load("Swamp");
+        // The stump shares the bloatfly's id: neither one's flag removes the other.
+        Engine.Builder = scene => { Scenes.Build(scene); if (scene == "Swamp") GameObject.Find("Stump").GetComponent<DestructiblePropController>().id = 1; };
+        SceneManager.LoadScene("Swamp");
+        Play.Frames(2);
         Play.Beside("EASYBLOATFLY");
         Play.Hit(100, 3);
+        SceneManager.LoadScene("Swamp");
+        Play.Frames(2);
+        Assert.NotNull(GameObject.Find("Stump"));
         Play.GoneForTheDay("EASYBLOATFLY");
     }
 
