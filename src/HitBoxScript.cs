@@ -15,10 +15,15 @@ public class HitBoxScript : MonoBehaviour
     // a new day is already ongoing will REALLY mess things up as it stands.
     private bool ending;
 
+    // The frame whose Harvest press last bought at a stand: a frame that runs two physics steps
+    // reads its press in both, and a stand sells once a press.
+    private int harvestFrame;
+
     void Start()
     {
         playerControl = GameObject.Find("Player").GetComponent<PlayerController>();
         ending = false;
+        harvestFrame = -1;
     }
 
     // Update is called once per frame
@@ -47,8 +52,9 @@ public class HitBoxScript : MonoBehaviour
 
         // Health costs 20 gold and raises both max and current health by one, so the new point
         // arrives already filled.
-        if (other.gameObject.CompareTag("HealthUpgrade") && Input.GetButtonDown("Harvest") && playerControl.getGold() >= 20)
+        if (other.gameObject.CompareTag("HealthUpgrade") && Input.GetButtonDown("Harvest") && harvestFrame != Time.frameCount && playerControl.getGold() >= 20)
         {
+            harvestFrame = Time.frameCount;
             playerControl.changeGold(-20);
             playerControl.changeMaxHealth(1);
             playerControl.changeHealth(1);
@@ -56,16 +62,18 @@ public class HitBoxScript : MonoBehaviour
             Debug.Log("Player Max Health increased to: " + playerControl.maxHealth);
         }
 
-        if (other.gameObject.CompareTag("AttackUpgrade") && Input.GetButtonDown("Harvest") && playerControl.getGold() >= 10)
+        if (other.gameObject.CompareTag("AttackUpgrade") && Input.GetButtonDown("Harvest") && harvestFrame != Time.frameCount && playerControl.getGold() >= 10)
         {
+            harvestFrame = Time.frameCount;
             playerControl.changeGold(-10);
             playerControl.changeAttackDamage(1);
             Debug.Log("Player Attack Damage increased to: " + playerControl.getAttackDamage());
         }
 
         // Speed costs 5 gold and adds 1000 per purchase, so speed is on a scale of thousands.
-        if (other.gameObject.CompareTag("SpeedUpgrade") && Input.GetButtonDown("Harvest") && playerControl.getGold() >= 5)
+        if (other.gameObject.CompareTag("SpeedUpgrade") && Input.GetButtonDown("Harvest") && harvestFrame != Time.frameCount && playerControl.getGold() >= 5)
         {
+            harvestFrame = Time.frameCount;
             playerControl.changeGold(-5);
             playerControl.changeSpeed(1000.0f);
             Debug.Log("Player Speed increased to: " + playerControl.getSpeed());

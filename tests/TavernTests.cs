@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -88,6 +89,14 @@ public class TavernTests
         Assert.Equal(2, Play.Player.getAttackDamage());
         Assert.Equal(4000, Play.Player.getSpeed());
         Assert.Equal(0, Play.Player.getGold());
+        // A frame that runs a second physics step reads the same press again: the stand sells once.
+        Play.Player.changeGold(10);
+        Engine.Press("Harvest");
+        Collider2D stand = GameObject.FindGameObjectWithTag("SpeedUpgrade").GetComponent<Collider2D>();
+        typeof(HitBoxScript).GetMethod("OnTriggerStay2D", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Play.Get<HitBoxScript>("HitBox"), new object[] { stand });
+        Play.Frames(1);
+        Assert.Equal(5000, Play.Player.getSpeed());
+        Assert.Equal(5, Play.Player.getGold());
     }
 
     [Theory]
