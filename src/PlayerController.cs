@@ -509,7 +509,8 @@ public class PlayerController : MonoBehaviour
 				StartCoroutine (Incapacitated(incapTime));
 			}
 
-			if (other.CompareTag ("GoldBag")) {
+			// A bag goes at the end of the frame: a second physics step in that frame finds it taken.
+			if (other.CompareTag ("GoldBag") && !gameControllerScript.CheckTreasureList (other.GetComponent<TreasureController> ().id)) {
 				changeGold(GOLDBAGAMOUNT);
 				other.GetComponent<TreasureController> ().addToTaken ();
 				Destroy (other.gameObject);
