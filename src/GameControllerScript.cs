@@ -107,7 +107,7 @@ public class GameControllerScript : MonoBehaviour
 			newCanvasPool.transform.SetParent(healthContainer.transform);
 			// Hearts are laid out left to right, 90 units apart, e.g. the third heart sits 20 + 2
 			// × 90 = 200 to the right of the container.
-			newCanvasPool.GetComponent<RectTransform>().anchoredPosition = new Vector2(healthContainer.GetComponent<RectTransform>().anchoredPosition.x + heartOffset + (i * (heartSeparation + heartWidth)), healthContainer.GetComponent<RectTransform>().anchoredPosition.y - heartOffset);
+			newCanvasPool.GetComponent<RectTransform>().anchoredPosition = new Vector2(heartOffset + (i * (heartSeparation + heartWidth)), -heartOffset);
 		}
 	}
 
