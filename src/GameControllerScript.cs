@@ -316,9 +316,15 @@ public class GameControllerScript : MonoBehaviour
         if (fadeA > origA)
             fadeA -= 15 / 255f;
 
+        // The steps overshoot a target that is not a multiple of 15/255, so the last frame ends on
+        // the area's tint.
         if (fadeR >= origR && fadeG >= origG && fadeB >= origB && fadeA <= origA)
         {
             fadeStart = false;
+            fadeR = origR;
+            fadeG = origG;
+            fadeB = origB;
+            fadeA = origA;
         }
         cameraOverlay.color = new Color(fadeR, fadeG, fadeB, fadeA);
     }
