@@ -47,6 +47,8 @@ public class ContextThoughtController : MonoBehaviour
     void Update()
     {
         float distance = Vector3.Distance(parentTransform.position, playerTransform.position);
+        // The chat box is shared with every other thought, so its scale is read afresh.
+        currentScale = chatBox.GetComponent<RectTransform>().localScale;
 
         // Width 3.892 is five steps of 0.7784.
         if (distance < distanceToDetect && currentScale.x < 3.892)
