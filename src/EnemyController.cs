@@ -134,7 +134,7 @@ public class EnemyController : MonoBehaviour
             health = 10;
             fireDelay = 1f;
             fireBlocked = false;
-            typeColor = new Color(80, 0, 0);
+            typeColor = new Color(80/255f, 0, 0);
             spriteRenderer.color = typeColor;
             GameObject guardSpot = GameObject.Find("RunestoneGuardSpot");
             if (guardSpot != null)
