@@ -242,7 +242,7 @@ public class EnemyController : MonoBehaviour
         {
             runeTransform = this.transform;
             direction = new Vector3(0, 0, 0);
-            Move();
+            StartCoroutine(Move());
         }
 
 		if (tracking && !invulnerable)
