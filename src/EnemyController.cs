@@ -392,11 +392,11 @@ public class EnemyController : MonoBehaviour
 	{
 		invulnerable = true;
 		anim.Play(animPrefix + "_Hit");
-		yield return new WaitForSeconds(delay);
 		if (creatureType == CreatureType.GOBLIN)
 		{
 			spriteRenderer.sprite = damagedFrame;
 		}
+		yield return new WaitForSeconds(delay);
 		spriteRenderer.sprite = aggroFrame;
 		invulnerable = false;
 	}
