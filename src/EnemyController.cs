@@ -351,8 +351,7 @@ public class EnemyController : MonoBehaviour
 
 	private void RunFromPlayer()
 	{
-		Vector3 whereToRun = (transform.position - target.position).normalized;
-		direction = whereToRun;
+		direction = (transform.position - target.position).normalized;
 	}
 
 	private void HitByPlayer()
@@ -365,7 +364,6 @@ public class EnemyController : MonoBehaviour
 
 	private void UpdateHealthBar()
 	{
-		health = health;
 		// Maps health onto bar width, e.g. 3 of 12 health on a 100-wide bar gives 25.
 		float per = map(health, 0f, (float)maxHealth, 0f, healthBarMaxWidth.x);
 		healthBarImage.color = Color.red;
@@ -378,9 +376,9 @@ public class EnemyController : MonoBehaviour
 		fireBlocked = true;
 
 		// Fire at Player
-		Vector3 direction = (transform.position - target.position).normalized;
+		Vector3 awayFromPlayer = (transform.position - target.position).normalized;
 		GameObject newBullet = Instantiate(bulletPrefab, this.transform.position, this.transform.rotation);
-		newBullet.GetComponent<BulletScript>().setVelocity(-direction);
+		newBullet.GetComponent<BulletScript>().setVelocity(-awayFromPlayer);
 
 		// Shots are spaced by the difficulty's fireDelay, from 2.5 seconds for EASY down to 1
 		// second for BOSS.
