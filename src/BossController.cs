@@ -183,8 +183,6 @@ public class BossController : MonoBehaviour
 
     private IEnumerator Fire(float delay)
     {
-        Transform target = player.GetComponent<Transform>();
-
         fireBlocked = true;
         Vector3 difference = player.transform.position - cannon.transform.position;
         // The angle toward the player is applied to the main cannon; the two child cannons inherit
