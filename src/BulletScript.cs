@@ -76,7 +76,7 @@ public class BulletScript : MonoBehaviour
     {
         yield return new WaitForSeconds(time);
         Debug.Log("Bullet timed out");
-        Destroy(this.transform.gameObject);
+        Destroy(this.gameObject);
     }
 
     public void setLifeTime(float input)

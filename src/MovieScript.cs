@@ -13,7 +13,7 @@ public class MovieScript : MonoBehaviour
     {
         ((MovieTexture)GetComponent<Renderer>().material.mainTexture).Play();
         skip = false;
-        if (GameObject.Find("Player") != (null))
+        if (GameObject.Find("Player") != null)
         {
             Destroy(GameObject.Find("Player"));
             DestroyImmediate(GameObject.Find("GameController"));

@@ -35,7 +35,7 @@ public class RockDropperController : MonoBehaviour {
         // offset: below -3, from -3 to 3, or above 3.
         float randWidth = Random.Range(minRand, maxRand);
         Vector3 rockPos = new Vector3 (transform.position.x + randWidth, transform.position.y, transform.position.z);
-        GameObject rockObj = Instantiate(rockPrefab, rockPos, transform.rotation) as GameObject; //new ROCK!
+        GameObject rockObj = Instantiate(rockPrefab, rockPos, transform.rotation); //new ROCK!
         if(randWidth < -3) {
             rockObj.GetComponent<SpriteRenderer>().sprite = rock1Sprite;
         }
