@@ -103,11 +103,11 @@ public class GameControllerScript : MonoBehaviour
 		//Add a heart for each health point
 		for (int i = 0; i < playerScript.getHealth(); i++)
 		{
-			GameObject newCanvasPool = Instantiate(heartPrefab, healthContainer.transform.position, healthContainer.transform.rotation);
-			newCanvasPool.transform.SetParent(healthContainer.transform);
+			GameObject newHeart = Instantiate(heartPrefab, healthContainer.transform.position, healthContainer.transform.rotation);
+			newHeart.transform.SetParent(healthContainer.transform);
 			// Hearts are laid out left to right, 90 units apart, e.g. the third heart sits 20 + 2
 			// × 90 = 200 to the right of the container.
-			newCanvasPool.GetComponent<RectTransform>().anchoredPosition = new Vector2(heartOffset + (i * (heartSeparation + heartWidth)), -heartOffset);
+			newHeart.GetComponent<RectTransform>().anchoredPosition = new Vector2(heartOffset + (i * (heartSeparation + heartWidth)), -heartOffset);
 		}
 	}
 
@@ -206,12 +206,12 @@ public class GameControllerScript : MonoBehaviour
             Debug.Log("Adding to Inventory UI");
             for (int i = 0; i < playerInventory.Count; i++)
             {
-                GameObject newCanvasPool = Instantiate(inventoryItemPrefab, inventoryPanel.transform.position, inventoryPanel.transform.rotation);
-                newCanvasPool.transform.SetParent(inventoryPanel.transform);
+                GameObject newIcon = Instantiate(inventoryItemPrefab, inventoryPanel.transform.position, inventoryPanel.transform.rotation);
+                newIcon.transform.SetParent(inventoryPanel.transform);
                 // Inventory icons are spaced 75 units apart, starting 10 units in and 10 units
                 // down.
-                newCanvasPool.GetComponent<RectTransform>().anchoredPosition = new Vector2((heartOffset/2) + (i * (75)), -heartOffset/2);
-                newCanvasPool.GetComponent<Image>().sprite = playerInventory[i].GetComponent<SpriteRenderer>().sprite;
+                newIcon.GetComponent<RectTransform>().anchoredPosition = new Vector2((heartOffset/2) + (i * (75)), -heartOffset/2);
+                newIcon.GetComponent<Image>().sprite = playerInventory[i].GetComponent<SpriteRenderer>().sprite;
             }
         }
         else
@@ -253,8 +253,7 @@ public class GameControllerScript : MonoBehaviour
 
 	public void UpdateOverlay()
 	{
-        Color myCol;
-        myCol = new Color();
+        Color myCol = new Color();
         float cameraTransparency = 1;
         switch (SceneManager.GetActiveScene().name)
         {
@@ -416,7 +415,7 @@ public class GameControllerScript : MonoBehaviour
 
 	public void UpdateGoldCount()
 	{
-		goldText.text = string.Empty + playerScript.getGold();
+		goldText.text = "" + playerScript.getGold();
 	}
 
     public void UpdateDayCount()
