@@ -1,5 +1,7 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Persistent player for a day-based run: one instance survives scene loads, and a day ends (health
@@ -48,7 +50,7 @@ public class PlayerController : MonoBehaviour
     private static int ROLLCOST;
     //Player
     private GameObject carriedItem;
-	private System.Collections.Generic.List<GameObject> inventory;
+	private List<GameObject> inventory;
 	private int inventoryMaxSize;
 	private bool weapon1Bought;
 	private bool weapon2Bought;
@@ -86,8 +88,8 @@ public class PlayerController : MonoBehaviour
 	private int currTime;
 	private int maxTime;
 	private bool moving;
-	private System.Collections.IEnumerator countdown;
-	private System.Collections.IEnumerator startMove;
+	private IEnumerator countdown;
+	private IEnumerator startMove;
 
 	//Rigidbody
 	private Rigidbody2D rb2d;
@@ -147,7 +149,7 @@ public class PlayerController : MonoBehaviour
 
 		// Reaching day 11 loads the ending scene, so days 1 to 10 are playable.
 		if (day >= 11) {
-			UnityEngine.SceneManagement.SceneManager.LoadScene ("GameOverMovie");
+			SceneManager.LoadScene ("GameOverMovie");
 		}
 
 
@@ -192,7 +194,7 @@ public class PlayerController : MonoBehaviour
 			UpdateCooldown ();
 		}
 
-		bool flag = false;
+		bool playMoveAnimation = false;
 
 		//Process which animations to play
 		if (incapacitated) {
@@ -207,16 +209,16 @@ public class PlayerController : MonoBehaviour
 				// Once the attack clip has ended and the cooldown is still running, the walk or
 				// idle clip takes over; otherwise the attack clip keeps being replayed.
 				if (!AnimatorIsPlaying (attackAnimation) && cooldownTime < getAtkSpeed ()) {
-					flag = true;
+					playMoveAnimation = true;
 				} else {
-					flag = false;
+					playMoveAnimation = false;
 					animator.Play (attackAnimation); //Plays attack animation if the attack animation hasn't finished playing (even if it's in over cooldown).
 				}
 			} else {
-				flag = true;
+				playMoveAnimation = true;
 			}
 
-			if (flag) {
+			if (playMoveAnimation) {
 				if (velocity.x != 0f || velocity.y != 0f) {
 					animator.Play (walkAnimation);
 				} else if (velocity.x == 0f || velocity.y == 0f) {
@@ -317,7 +319,7 @@ public class PlayerController : MonoBehaviour
     }
 
 	public void changeScene(string toScene) {
-		UnityEngine.SceneManagement.SceneManager.LoadScene (toScene);
+		SceneManager.LoadScene (toScene);
 	}
 
 	void CheckDead ()
@@ -326,7 +328,7 @@ public class PlayerController : MonoBehaviour
 		if (health <= 0 || currTime <= 0) {
 			// A fresh list is assigned and the old items are not put back on the ground. dropItem
 			// afterwards can only release an item carried in the arms.
-			inventory = new System.Collections.Generic.List<GameObject>();
+			inventory = new List<GameObject>();
 			gameControllerScript.UpdateInventory ();
 			dropItem ();
 			changeGold (-10);
@@ -643,7 +645,7 @@ public class PlayerController : MonoBehaviour
         stamina = maxStamina;
 		recoveryRate = 25;
 		inventoryMaxSize = 1;
-        inventory = new System.Collections.Generic.List<GameObject>();
+        inventory = new List<GameObject>();
         animator = this.GetComponent<Animator> ();
 		maxTime = 200;
 		currTime = maxTime;
@@ -933,7 +935,7 @@ public class PlayerController : MonoBehaviour
     public int getRollCost() {
         return ROLLCOST;
     }
-    public System.Collections.Generic.List<GameObject> getInventory ()
+    public List<GameObject> getInventory ()
 	{
 		return inventory;
 	}
