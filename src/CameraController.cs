@@ -32,7 +32,7 @@ public class CameraController : MonoBehaviour
         transform.position = new Vector3(playerTransform.position.x, playerTransform.position.y + 1.5f, transform.position.z);
         if (shaking)
         {
-            transform.position += new Vector3(UnityEngine.Random.Range(-strength, strength), UnityEngine.Random.Range(-strength, strength), 0f);
+            transform.position += new Vector3(Random.Range(-strength, strength), Random.Range(-strength, strength), 0f);
         }
     }
 

@@ -35,7 +35,7 @@ public class ChatBubbleController : MonoBehaviour
             distanceToDetect = setDistance;
         }
 
-        parentTransform = GetComponent<Transform>().parent.transform;
+        parentTransform = GetComponent<Transform>().parent;
         playerTransform = GameObject.Find("Player").GetComponent<Transform>();
         chatImage = GetComponent<Transform>().GetChild(0).GetComponent<Image>();
         chatText = GetComponent<Transform>().GetChild(1).GetComponent<Text>();
